@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Death : StateMachineBehaviour {
+
+    // OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        animator.SetBool("Death", false);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class JumpAttack : StateMachineBehaviour {
+
+    // OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
+    override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        
+    }
+
+    // OnStateExit is called when a transition ends and the state machine finishes evaluating this state
+    override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        animator.SetBool("JumpAttack", false);
+        animator.SetBool("isRun", false);
+        animator.SetBool("isIdle", false);
+    }
+}
