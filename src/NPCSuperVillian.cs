@@ -138,11 +138,10 @@ public class NPCSuperVillian : MonoBehaviour {
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.PUNCHSOUND);
         if (SingletonForScripts<References>.Instance.player.GetComponent<HealthController>())
         {
-            // A controller cached by Attack is reused; otherwise it is taken from the player's
-            // parent.
+            // A controller cached by Attack is reused; otherwise it is taken from the player.
             if (!player_health_controller)
             {
-                player_health_controller = SingletonForScripts<References>.Instance.player.parent.GetComponent<HealthController>();
+                player_health_controller = SingletonForScripts<References>.Instance.player.GetComponent<HealthController>();
             }
             player_health_controller.ReducePlayerHealth();
         }
@@ -157,8 +156,8 @@ public class NPCSuperVillian : MonoBehaviour {
 
     public void ReduceHeath(float decrementFactor) {
         health -= decrementFactor;
-        // Death needs health below zero; exactly 0 leaves the villain alive, unlike NPCHealth.
-        if(health < 0)
+        // Zero counts as dead, as in NPCHealth.
+        if(health <= 0)
         {
             SingletonForScripts<References>.Instance._eventHandlerHUD.enemy_health_bar.SetActive(false);
             SingletonForScripts<References>.Instance._pointsmanager.updateScoreTagBased(transform.tag);

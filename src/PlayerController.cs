@@ -106,6 +106,10 @@ public class PlayerController : Player {
 		Invoke ("ResetIdle", 0.3f);
 	
 	}
+	void ResetIdle()
+	{
+		isBusy = false;
+	}
 	void ResetAllStates()
 	{
 		SingletonForScripts<References>.Instance.playerAnimator.SetBool ("getHit", false);
@@ -222,7 +226,7 @@ public class PlayerController : Player {
 
 	public void RunImmediatelyAfterHit()
 	{
-		if (y > 0.1f && y < -0.1f) {
+		if (y > 0.1f || y < -0.1f) {
 			isBusy = false;
 		}
 	}

@@ -12,13 +12,17 @@ public class PlayerTextureChanger : MonoBehaviour
 
     void Start()
     {
-        index = UserPrefs.currentPlayer;
+        index = UserPrefs.playerID;
 
         TextureChange(index);
     }
 
     public void TextureChange(int index)
     {
+        foreach (SkinnedMeshRenderer playerRenderer in menu_player_renderer)
+        {
+            playerRenderer.materials = new Material[] { body_materials[index], hair_materials[index] };
+        }
     }
 
 }

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the game afresh, as the example does, with its own saved settings.
+public abstract class GameTest : IDisposable
+{
+    static bool registered;
+    readonly string prefsFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        PlayerPrefs.Folder = prefsFolder;
+        Restart();
+    }
+
+    // A new start of the program: the engine's objects gone, settings read again from their file.
+    protected void Restart()
+    {
+        Host.Reset();
+        Variables.points = 0;
+        HornAlert.gamePaused = false;
+        if (!registered) { Scenes.Register(); registered = true; }
+        Host.LoadScene("Menu");
+        Host.Frames(10);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(prefsFolder)) Directory.Delete(prefsFolder, true);
+    }
+
+    protected static void Frames(int n) { Host.Frames(n); }
+    protected static void Click(string name, int frames = 60) { Assert.True(Host.Click(name), "click " + name); Host.Frames(frames); }
+    protected static void Escape(int frames = 60) { Host.PressKey(KeyCode.Escape); Host.Frames(frames); }
+    protected static GameObject Find(string name) { return GameObject.Find(name); }
+    protected static GameObject Tagged(string tag) { return GameObject.FindWithTag(tag); }
+    protected static GameManager.GameState State { get { return SingeltonBase<GameManager>.Instance.GetCurrentGameState(); } }
+    protected static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+}
