@@ -226,7 +226,8 @@ public static partial class Scenes
         GameObject toy = Body("ToyMonster", new Vector3(-100, 0, -100));
         toy.AddComponent<Animator>();
         toy.AddComponent<MonsterController>();
-        GameObject ragdollTest = Npc("RagdollTestNPC", new Vector3(-40, 0, -60), "Untagged");
+        GameObject ragdollTest = Build.Obj("RagdollTestNPC", null, new Vector3(-40, 0, -60));
+        ragdollTest.AddComponent<Animator>();
         Body("Limb", Vector3.zero, "Untagged", ragdollTest);
         ragdollTest.AddComponent<RagdollTest>();
     }

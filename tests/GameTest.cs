@@ -28,9 +28,23 @@ public abstract class GameTest : IDisposable
         Host.Frames(10);
     }
 
+    // Starts a level from the menus, as a player does, and waits out the loading image.
+    protected void StartLevel(int level, int openLevels = 24)
+    {
+        UserPrefs.unlockLevelsArrays[0] = openLevels;
+        UserPrefs.Save();
+        Click("btn_PlayMM");
+        Click("btn_Play");
+        Click("btn_Level" + (level + 1), 300);
+    }
+
+    protected static Animator Monster { get { return Tagged("Player").GetComponent<Animator>(); } }
+    protected static float PlayerHealth { get { return Find("bar_PlayerHealthFill").GetComponent<UnityEngine.UI.Image>().fillAmount; } }
+
     public void Dispose()
     {
         if (Directory.Exists(prefsFolder)) Directory.Delete(prefsFolder, true);
+        Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
     }
 
     protected static void Frames(int n) { Host.Frames(n); }

@@ -72,7 +72,7 @@ namespace UnityEngine
             if (m == null && args.Length > 0 && (m = Method(c.GetType(), name, 0)) != null) args = new object[0];
             if (m == null) return null;
             try { return m.Invoke(c, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { Report(e.InnerException); return null; }
         }
 
         internal static bool SendMessage(GameObject go, string name, params object[] args)
@@ -82,6 +82,9 @@ namespace UnityEngine
                 if (Method(b.GetType(), name, args.Length) != null || Method(b.GetType(), name, 0) != null) { any = true; Call(b, name, args); }
             return any;
         }
+
+        // As the engine does, a script's exception is printed and the game goes on.
+        internal static void Report(Exception e) { Host.Print("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim()); }
 
         static IEnumerable<MonoBehaviour> Running()
         {
@@ -163,7 +166,10 @@ namespace UnityEngine
         static void Step(Coroutine c)
         {
             c.steppedFrame = frame;
-            if (!c.routine.MoveNext()) { c.done = true; coroutines.Remove(c); return; }
+            bool more;
+            try { more = c.routine.MoveNext(); }
+            catch (Exception e) { Report(e); more = false; }
+            if (!more) { c.done = true; coroutines.Remove(c); return; }
             c.waitFor = c.routine.Current;
             if (c.waitFor is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
             if (c.waitFor is IEnumerator nested) c.waitFor = StartCoroutine(c.owner, nested, null);

@@ -39,7 +39,8 @@ namespace UnityEngine
             if (button == null) { Print("No button named " + name); return false; }
             bool blocked = button.gameObject.GetComponentsInParentAll<CanvasGroup>().Any(g => !g.interactable || !g.blocksRaycasts);
             if (!button.enabled || !button.interactable || blocked) { Print("Button " + name + " does not respond"); return false; }
-            button.onClick.Invoke();
+            try { button.onClick.Invoke(); }
+            catch (Exception e) { Engine.Report(e); }
             return true;
         }
 
@@ -59,10 +60,14 @@ namespace UnityEngine
             if (animator == null || type == null) { Print("No animator state behaviour " + behaviour + " on " + objectName); return false; }
             StateMachineBehaviour b = (StateMachineBehaviour)Activator.CreateInstance(type);
             AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
-            if (phase == "enter") b.OnStateEnter(animator, info, 0);
-            else if (phase == "update") b.OnStateUpdate(animator, info, 0);
-            else if (phase == "exit") b.OnStateExit(animator, info, 0);
-            else { Print("No state phase " + phase); return false; }
+            try
+            {
+                if (phase == "enter") b.OnStateEnter(animator, info, 0);
+                else if (phase == "update") b.OnStateUpdate(animator, info, 0);
+                else if (phase == "exit") b.OnStateExit(animator, info, 0);
+                else { Print("No state phase " + phase); return false; }
+            }
+            catch (Exception e) { Engine.Report(e); }
             return true;
         }
 
