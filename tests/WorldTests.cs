@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class GameplayTests2 : GameTest
+public class WorldTests : GameTest
 {
     static string Me { get { return Tagged("Player").name; } }
     static PlayerController Player { get { return Tagged("Player").GetComponent<PlayerController>(); } }
