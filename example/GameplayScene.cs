@@ -300,7 +300,7 @@ public static partial class Scenes
     static GameObject Fireball()
     {
         GameObject go = Collider("Fireball1", Vector3.zero);
-        go.AddComponent<Rigidbody>().useGravity = false;
+        go.AddComponent<Rigidbody>();
         Build.Add<Bullet_Player>(go, ("speed", 20f));
         return go;
     }

@@ -39,6 +39,8 @@ public abstract class GameTest : IDisposable
     }
 
     protected static Animator Monster { get { return Tagged("Player").GetComponent<Animator>(); } }
+    protected static SoundManager Sound { get { return SingeltonBase<SoundManager>.Instance; } }
+    protected static string Prey { get { return Get<UnityEngine.UI.Text>("PreyCount").text; } }
     protected static float PlayerHealth { get { return Find("bar_PlayerHealthFill").GetComponent<UnityEngine.UI.Image>().fillAmount; } }
 
     public void Dispose()

@@ -5,9 +5,7 @@ using Xunit;
 
 public class GameplayTests : GameTest
 {
-    static SoundManager Sound { get { return SingeltonBase<SoundManager>.Instance; } }
     static TutorialManager Tutorial { get { return Object.FindObjectOfType<TutorialManager>(); } }
-    static string Prey { get { return Get<Text>("PreyCount").text; } }
     static void Stick(float x, float y) { Object.FindObjectOfType<EasyMobileJoystick>().position = new Vector2(x, y); Frames(1); }
 
     [Fact]

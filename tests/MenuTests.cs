@@ -5,8 +5,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static SoundManager Sound { get { return SingeltonBase<SoundManager>.Instance; } }
-
     void ToPlayerSelection() { Click("btn_PlayMM"); }
     void ToLevelSelection() { ToPlayerSelection(); Click("btn_Play"); }
     void SaveAndRestart(System.Action change) { change(); UserPrefs.Save(); Restart(); }

@@ -10,7 +10,6 @@ public class WorldTests : GameTest
     static PlayerController Player { get { return Tagged("Player").GetComponent<PlayerController>(); } }
     static GameObject EnemyBar { get { return Get<EventHandlerHUD>("Hud").enemy_health_bar; } }
     static float EnemyFill { get { return Find("bar_EnemyHealthFill").GetComponent<Image>().fillAmount; } }
-    static string Prey { get { return Get<Text>("PreyCount").text; } }
     static void Stick(float x, float y) { Object.FindObjectOfType<EasyMobileJoystick>().position = new Vector2(x, y); }
     static UnityStandardAssets.Utility.SmoothFollowNew Follow { get { return Get<UnityStandardAssets.Utility.SmoothFollowNew>("Main Camera"); } }
     static void Event(string obj, string method) { Assert.True(Host.SendEvent(obj, method), method); }

@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float timeScale = 1f;
     }
 
-    public enum KeyCode { None, Escape, Return, Space, Backspace, Tab }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -29,7 +29,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Host.Print("Warning: " + message); }
         public static void LogError(object message) { Host.Print("Error: " + message); }
     }
 

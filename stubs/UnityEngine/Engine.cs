@@ -120,7 +120,11 @@ namespace UnityEngine
                 if (i.owner != null) Call(i.owner, i.method);
             }
             foreach (Coroutine c in coroutines.ToList()) if (Ready(c)) Step(c);
-            foreach (MonoBehaviour b in Running()) if (b.GetComponent<Animator>() != null && b.GetComponent<Animator>().enabled) Call(b, "OnAnimatorIK", 0);
+            foreach (MonoBehaviour b in Running())
+            {
+                Animator animator = b.GetComponent<Animator>();
+                if (animator != null && animator.enabled) Call(b, "OnAnimatorIK", 0);
+            }
             Message("LateUpdate");
             Input.EndFrame();
             if (pendingAsync != null && (pendingAsync.progress += 0.3f) >= 0.9f)
@@ -151,13 +155,12 @@ namespace UnityEngine
             if (c.steppedFrame == frame || !coroutines.Contains(c)) return false;
             if (c.waitFor is WaitForSeconds) return Time.time >= c.resumeAt;
             if (c.waitFor is AsyncOperation op) return op.isDone;
-            if (c.waitFor is Coroutine inner) return inner.done;
             return true;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, routine = routine, method = method };
+            var c = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(c);
             Step(c);
             return c;
@@ -169,10 +172,9 @@ namespace UnityEngine
             bool more;
             try { more = c.routine.MoveNext(); }
             catch (Exception e) { Report(e); more = false; }
-            if (!more) { c.done = true; coroutines.Remove(c); return; }
+            if (!more) { coroutines.Remove(c); return; }
             c.waitFor = c.routine.Current;
             if (c.waitFor is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
-            if (c.waitFor is IEnumerator nested) c.waitFor = StartCoroutine(c.owner, nested, null);
         }
 
         internal static void DestroyNow(Object obj)
@@ -214,8 +216,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
-            if (!(original is GameObject) && !(original is Component)) return original;
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             var map = new Dictionary<Object, Object>();
             deferAwake++;
             int mode = assetMode;
@@ -232,18 +233,17 @@ namespace UnityEngine
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             AwakeTree(copy);
-            return original is GameObject ? copy : map[original];
+            return copy;
         }
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]) { tag = source.tag, layer = source.layer, isStatic = source.isStatic, hideFlags = source.hideFlags };
+            var copy = new GameObject(source.name, source.transform is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]) { tag = source.tag, isStatic = source.isStatic, hideFlags = source.hideFlags };
             copy.SetActive(source.activeSelf);
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localRotation = source.transform.localRotation;
-            copy.transform.localScale = source.transform.localScale;
             foreach (Component c in source.components.Where(c => !(c is Transform)))
             {
                 Component n = (Component)c.ShallowCopy();

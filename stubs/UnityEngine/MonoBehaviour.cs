@@ -7,12 +7,9 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.PendingInvoke { owner = this, method = methodName, at = Time.time + time }); }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName), methodName); }
-        public void StopCoroutine(string methodName) { Engine.coroutines.RemoveAll(c => c.owner == this && c.method == methodName); }
-        public void StopCoroutine(Coroutine routine) { Engine.coroutines.Remove(routine); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+        // As in the engine, stopping by name reaches only coroutines started by name, and the scripts start none so.
+        public void StopCoroutine(string methodName) { }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -20,11 +17,9 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string method;
         internal object waitFor;
         internal float resumeAt;
         internal int steppedFrame;
-        internal bool done;
     }
 
     public class YieldInstruction { }

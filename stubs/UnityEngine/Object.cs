@@ -55,7 +55,6 @@ namespace UnityEngine
         bool active = true;
         public Transform transform { get; private set; }
         public string tag = "Untagged";
-        public int layer;
         public bool isStatic;
 
         public GameObject() : this("New Game Object") { }
@@ -113,8 +112,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-        public void SendMessage(string methodName) { Engine.SendMessage(this, methodName); }
-        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value); }
 
         public static GameObject Find(string name) { return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
         public static GameObject FindWithTag(string tag) { return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
@@ -130,13 +127,11 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         // After Instantiate copied this component: deep-copies what the copy must not share with the original.
         internal virtual void OnCloned(Func<Object, Object> remap) { }
         // Per-frame work of the engine's own components.

@@ -5,8 +5,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RigidbodyConstraints { None = 0, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+    public enum ForceMode { Force, Impulse }
+    public enum RigidbodyConstraints { None }
 
     public class Collider : Component
     {
@@ -25,7 +25,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
         public float mass = 1f;
         public float drag;
         public Vector3 velocity;
@@ -38,13 +37,7 @@ namespace UnityEngine
         Vector3 Change(Vector3 f, ForceMode mode)
         {
             if (isKinematic) return Vector3.zero;
-            switch (mode)
-            {
-                case ForceMode.Impulse: return f / mass;
-                case ForceMode.VelocityChange: return f;
-                case ForceMode.Acceleration: return f * Engine.FrameTime;
-                default: return f * Engine.FrameTime / mass;
-            }
+            return mode == ForceMode.Impulse ? f / mass : f * Engine.FrameTime / mass;
         }
         public void MovePosition(Vector3 position) { transform.position = position; }
     }
@@ -54,7 +47,6 @@ namespace UnityEngine
         public Collider collider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.GetComponent<Rigidbody>(); } }
         public Collision(Collider other) { collider = other; }
     }
 
@@ -74,7 +66,6 @@ namespace UnityEngine
         {
             return Colliders().Where(c => Vector3.Distance(c.transform.position, position) <= radius).ToArray();
         }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return OverlapSphere(position, radius); }
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents)
         {
             return Colliders().Where(c =>
@@ -83,11 +74,7 @@ namespace UnityEngine
                 return System.Math.Abs(d.x) <= halfExtents.x && System.Math.Abs(d.y) <= halfExtents.y && System.Math.Abs(d.z) <= halfExtents.z;
             }).ToArray();
         }
-        public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore)
-        {
-            if (ignore) Engine.ignored.Add((a, b)); else Engine.ignored.Remove((a, b));
-        }
+        public static void IgnoreCollision(Collider a, Collider b) { Engine.ignored.Add((a, b)); }
     }
 
     // Moves its object straight toward its destination at its speed while enabled.
@@ -96,7 +83,7 @@ namespace UnityEngine
         public float speed = 3.5f;
         bool hasPath;
         Vector3 target;
-        public Vector3 destination { get { return hasPath ? target : transform.position; } set { SetDestination(value); } }
+        public Vector3 destination { get { return hasPath ? target : transform.position; } }
         public bool SetDestination(Vector3 position) { target = position; hasPath = true; return true; }
         internal override void EngineUpdate()
         {

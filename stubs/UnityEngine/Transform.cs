@@ -1,17 +1,15 @@
 // Stand-in for the game engine's Transform and RectTransform (not the engine): a parent/child tree whose world values follow the parent.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
-        public Vector3 localScale = Vector3.one;
 
         public Vector3 position
         {
@@ -55,12 +53,9 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string n) { return Find(n); }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
-        public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
         public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
-        public void Translate(Vector3 translation) { Translate(translation.x, translation.y, translation.z); }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {

@@ -5,20 +5,14 @@ using UnityEngine.Events;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     public class UnityEvent
     {
         List<(Object target, Action<Object> call)> calls = new List<(Object, Action<Object>)>();
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         // Host side: a call saved with the scene or prefab; its target follows the object when it is instantiated.
         public void AddCall(Object target, Action<Object> call) { calls.Add((target, call)); }
         public void Invoke()
         {
             foreach (var (target, call) in calls.ToArray()) if (target != null) call(target);
-            foreach (UnityAction listener in listeners.ToArray()) listener();
         }
         internal UnityEvent CopyFor(Func<Object, Object> remap)
         {
@@ -34,7 +28,6 @@ namespace UnityEngine.UI
     public class Text : Behaviour
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Image : Behaviour
@@ -42,7 +35,6 @@ namespace UnityEngine.UI
         public enum Type { Simple, Sliced, Tiled, Filled }
         float fill = 1f;
         public Sprite sprite;
-        public Color color = Color.white;
         public Type type;
         public float fillAmount { get { return fill; } set { fill = Math.Max(0f, Math.Min(1f, value)); } }
     }
