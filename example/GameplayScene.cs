@@ -301,7 +301,7 @@ public static partial class Scenes
     {
         GameObject go = Collider("Fireball1", Vector3.zero);
         go.AddComponent<Rigidbody>();
-        Build.Add<Bullet_Player>(go, ("speed", 20f));
+        go.AddComponent<Bullet_Player>();
         return go;
     }
 }

@@ -76,7 +76,7 @@ public static partial class Scenes
     static GameObject Referrer()
     {
         GameObject go = Build.Obj("Referrer", null, "Referrer");
-        Build.Add<ReferenceScript>(go, ("sprites", new[] { Build.Sprite("disable"), Build.Sprite("enable") }));
+        Build.Add<ReferenceScript>(go, ("sprites", new[] { Build.Sprite("disable") }));
         return go;
     }
 

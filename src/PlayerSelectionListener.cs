@@ -129,9 +129,20 @@ public class PlayerSelectionListener : MonoBehaviour
         coinsLabel.GetComponent<UnityEngine.UI.Text>().text = UserPrefs.totalCoins.ToString();
     }
 
-    public void setBuyPanel() { SetStats(UserPrefs.playerID); }
-    public void setButtonsStatus() { SetStats(UserPrefs.playerID); }
-    public void setTotalCoins() { UpdateCoins(); }
+    public void setBuyPanel()
+    {
+        SetStats(UserPrefs.playerID);
+    }
+
+    public void setButtonsStatus()
+    {
+        SetStats(UserPrefs.playerID);
+    }
+
+    public void setTotalCoins()
+    {
+        UpdateCoins();
+    }
 
 
 }

@@ -2,7 +2,12 @@ using UnityEngine;
 
 public class TutorialManager : MonoBehaviour
 {
-    public enum TutorialState { NONE, JOYSTICK_TUTORIAL, SIMPLE_ATTACK_TUTORIAL }
+    public enum TutorialState
+    {
+        NONE,
+        JOYSTICK_TUTORIAL,
+        SIMPLE_ATTACK_TUTORIAL
+    }
 
     public TutorialState currentTutorialState;
     public GameObject SquashAttackButton;

@@ -42,6 +42,7 @@ public abstract class GameTest : IDisposable
     protected static SoundManager Sound { get { return SingeltonBase<SoundManager>.Instance; } }
     protected static string Prey { get { return Get<UnityEngine.UI.Text>("PreyCount").text; } }
     protected static float PlayerHealth { get { return Find("bar_PlayerHealthFill").GetComponent<UnityEngine.UI.Image>().fillAmount; } }
+    protected static UnityStandardAssets.Utility.SmoothFollowNew Follow { get { return Get<UnityStandardAssets.Utility.SmoothFollowNew>("Main Camera"); } }
 
     public void Dispose()
     {
@@ -52,6 +53,7 @@ public abstract class GameTest : IDisposable
     protected static void Frames(int n) { Host.Frames(n); }
     protected static void Click(string name, int frames = 60) { Assert.True(Host.Click(name), "click " + name); Host.Frames(frames); }
     protected static void Escape(int frames = 60) { Host.PressKey(KeyCode.Escape); Host.Frames(frames); }
+    protected static void Stick(float x, float y) { UnityEngine.Object.FindObjectOfType<EasyMobileJoystick>().position = new Vector2(x, y); Host.Frames(1); }
     protected static GameObject Find(string name) { return GameObject.Find(name); }
     protected static GameObject Tagged(string tag) { return GameObject.FindWithTag(tag); }
     protected static GameManager.GameState State { get { return SingeltonBase<GameManager>.Instance.GetCurrentGameState(); } }

@@ -1,12 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.Utility;
 using Xunit;
 
 public class GameplayTests : GameTest
 {
     static TutorialManager Tutorial { get { return Object.FindObjectOfType<TutorialManager>(); } }
-    static void Stick(float x, float y) { Object.FindObjectOfType<EasyMobileJoystick>().position = new Vector2(x, y); Frames(1); }
 
     [Fact]
     public void J21_LevelStartSetsUpTheHudTheMonsterAndTheTutorial()
@@ -78,15 +76,16 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J23_ElsewhereCheckAttackPicksTheTarget()
+    public void J23_GrabEnemyHoldsTheNearestHumanAtTheGrabPosition()
     {
         StartLevel(1);
-        Host.Move("SuperVillian", new Vector3(0, 0, 1.5f));
-        Click("btn_Attack", 0);
-        Assert.Equal(3, Monster.GetInteger("attack"));
-        Assert.True(Variables.isAttack);
-        Host.SendEvent("Monster1", "HitEnemy");
-        Assert.True(Find("SuperVillian").GetComponent<NPCSuperVillian>().health < 100);
+        Host.Move("Human", new Vector3(0, 0, 4));
+        Host.Move("Human2", new Vector3(0, 0, 2));
+        Host.SendEvent("Monster1", "GrabEnemy");
+        Assert.Equal(Find("GrabPosition").transform, Find("Human2").transform.parent);
+        Assert.True(Get<Animator>("Human2").GetBool("Grab"));
+        Assert.Equal("Enemy", Find("Human").tag);
+        Assert.Equal("1/3", Prey);
     }
 
     [Fact]
@@ -156,10 +155,9 @@ public class GameplayTests : GameTest
     {
         StartLevel(1);
         Click("btn_SpellAttack2", 1);
-        SmoothFollowNew follow = Get<SmoothFollowNew>("Main Camera");
         Assert.Equal(6, Monster.GetInteger("superattack"));
-        Assert.Equal(12f, follow.distance);
-        Assert.Equal(-180f, follow.RotationY);
+        Assert.Equal(12f, Follow.distance);
+        Assert.Equal(-180f, Follow.RotationY);
         Assert.Equal(1, PlayerPrefs.GetInt("isTutorialFinished"));
 
         Host.State("Monster1", "MonkeyAttack", "enter");
@@ -167,8 +165,8 @@ public class GameplayTests : GameTest
         Assert.True(Tagged("Player").GetComponent<PlayerController>().isBusy);
         Time.timeScale = 0.5f;
         Host.State("Monster1", "MonkeyAttack", "exit");
-        Assert.Equal(6f, follow.distance);
-        Assert.Equal(0f, follow.RotationY);
+        Assert.Equal(6f, Follow.distance);
+        Assert.Equal(0f, Follow.RotationY);
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Variables.isAttack);
         Assert.False(Tagged("Player").GetComponent<PlayerController>().isBusy);
@@ -201,12 +199,11 @@ public class GameplayTests : GameTest
         StartLevel(1);
         Host.Move("Human2", new Vector3(5, 0, 12));
         Host.SendEvent("Monster1", "TwinAttackStart");
-        SmoothFollowNew follow = Get<SmoothFollowNew>("Main Camera");
-        Assert.Equal(Find("LionClone(Clone)").transform.Find("EmptyBody"), follow.target);
+        Assert.Equal(Find("LionClone(Clone)").transform.Find("EmptyBody"), Follow.target);
         Frames(300);
         Assert.Null(Find("LionClone(Clone)"));
         Assert.Equal("Untagged", Find("Human2").tag);
-        Assert.Equal(Tagged("Player").transform.Find("EmptyBody"), follow.target);
+        Assert.Equal(Tagged("Player").transform.Find("EmptyBody"), Follow.target);
 
         Host.SendEvent("Monster1", "TwinAttackStart");
         Assert.Null(Find("LionClone(Clone)"));

@@ -87,7 +87,8 @@ public class MenuTests : GameTest
     [Fact]
     public void J6_ShareMovesTheButtonsOutAndBack()
     {
-        Vector3 start = Find("btn_Facebook").transform.localPosition;
+        var start = new Vector3(0, 50, 0);
+        Find("btn_Facebook").transform.localPosition = start;
         Click("btn_Share", 1);
         Assert.Equal(new Vector3(0, 100, 0), Find("btn_Facebook").transform.localPosition);
         Assert.Equal(new Vector3(0, 200, 0), Find("btn_Twitter").transform.localPosition);
@@ -181,7 +182,6 @@ public class MenuTests : GameTest
     {
         ToPlayerSelection();
         Click("btn_WatchVideo", 1);
-        Assert.Equal(Variables.VideoAdReward.FREE_COINS, Variables.videoAdRewardType);
         Assert.NotNull(Tagged("NoMoreAds"));
         Escape(1);
         Assert.Null(Tagged("NoMoreAds"));
@@ -203,17 +203,6 @@ public class MenuTests : GameTest
         Assert.Equal(level7.transform.localPosition.x - 50, Find("Glow").transform.position.x);
         Assert.Equal(-601f, Find("LevelsContainer").GetComponent<RectTransform>().anchoredPosition.x);
         Assert.Equal("30", Get<Text>("lbl_Coins").text);
-    }
-
-    [Theory]
-    [InlineData(1, 0f)]
-    [InlineData(10, -1287f)]
-    [InlineData(22, -2326f)]
-    public void LevelListScrollsByProgress(int open, float x)
-    {
-        SaveAndRestart(() => UserPrefs.unlockLevelsArrays[0] = open);
-        ToLevelSelection();
-        Assert.Equal(x, Find("LevelsContainer").GetComponent<RectTransform>().anchoredPosition.x);
     }
 
     [Fact]

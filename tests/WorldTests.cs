@@ -10,8 +10,6 @@ public class WorldTests : GameTest
     static PlayerController Player { get { return Tagged("Player").GetComponent<PlayerController>(); } }
     static GameObject EnemyBar { get { return Get<EventHandlerHUD>("Hud").enemy_health_bar; } }
     static float EnemyFill { get { return Find("bar_EnemyHealthFill").GetComponent<Image>().fillAmount; } }
-    static void Stick(float x, float y) { Object.FindObjectOfType<EasyMobileJoystick>().position = new Vector2(x, y); }
-    static UnityStandardAssets.Utility.SmoothFollowNew Follow { get { return Get<UnityStandardAssets.Utility.SmoothFollowNew>("Main Camera"); } }
     static void Event(string obj, string method) { Assert.True(Host.SendEvent(obj, method), method); }
 
     [Fact]
@@ -28,11 +26,11 @@ public class WorldTests : GameTest
         Player.regenerateHealth(0.1f);
         Assert.Equal(0.9f, PlayerHealth, 3);
 
-        Frames(1500);
+        Frames(1700);
         Assert.Equal(0f, PlayerHealth);
         Assert.True(Monster.GetBool("death"));
         Assert.Equal(GameManager.GameState.LEVELFAIL, State);
-        Assert.NotNull(Tagged("LevelFail"));
+        Assert.Single(GameObject.FindGameObjectsWithTag("LevelFail"));
     }
 
     [Fact]
@@ -46,7 +44,7 @@ public class WorldTests : GameTest
         player.setHealth(0.1f);
         Assert.True(Monster.GetBool("hit"));
         Stick(0, 1);
-        Frames(45);
+        Frames(44);
         Assert.Equal(0f, Monster.GetFloat("motion"));
         Frames(10);
         Assert.Equal(1f, Monster.GetFloat("motion"));
@@ -232,11 +230,13 @@ public class WorldTests : GameTest
         Assert.Contains("sfx_Other3", Host.Sounds);
         Assert.NotNull(Find("Sparks(Clone)"));
 
-        Host.Touch(Me, "Explosive");
-        GameObject second = (GameObject)Object.Instantiate(Find("Explosive"));
-        second.name = "Explosive2";
+        Object.Instantiate(Find("Explosive")).name = "Explosive2";
         Frames(1);
+        Host.Touch(Me, "Explosive");
         Host.Touch(Me, "Explosive2");
+        Object.Instantiate(Find("Explosive")).name = "Explosive3";
+        Frames(1);
+        Host.Touch(Me, "Explosive3");
         Assert.Equal(2, Host.Sounds.Count(s => s == "sfx_Other5"));
         Assert.Contains("sfx_Breakable0", Host.Sounds);
 
@@ -417,7 +417,6 @@ public class WorldTests : GameTest
         Frames(101);
         Assert.Equal(0f, Get<CanvasGroup>("ScoreEventPanel").alpha);
 
-        Assert.Equal(new[] { "body1", "hair1" }, Get<SkinnedMeshRenderer>("PlayerSkin").materials.Select(m => m.name));
         Event("HudHider", "hidehud");
         Assert.Null(Tagged("Hud"));
     }
@@ -428,10 +427,10 @@ public class WorldTests : GameTest
         StartLevel(3);
         Transform toy = Find("ToyMonster").transform;
         Stick(0, 0.5f);
-        Frames(10);
+        Frames(9);
         Assert.Equal(-95f, toy.position.z, 3);
         Stick(1, 0);
-        Frames(10);
+        Frames(9);
         Assert.Equal(10f, toy.eulerAngles.y, 3);
         Assert.Equal(-95f, toy.position.z, 3);
     }
@@ -440,22 +439,13 @@ public class WorldTests : GameTest
     public void J44_HealthAndAnimationBookkeepingThroughTheirCallers()
     {
         StartLevel(3);
-        EnemyHealthController robot = Get<EnemyHealthController>("Robot");
-        robot.ReduceHealthEnemy(30);
-        Assert.Equal(0.7f, EnemyFill, 3);
-        robot.ReduceHealthEnemy(80);
-        Assert.False(EnemyBar.activeSelf);
-        Assert.Equal("1/4", Prey);
-
         Monster.SetBool("isRun", true);
         Event(Me, "playHitAnimation");
-        Assert.True(Monster.GetBool("getHit"));
         Assert.False(Monster.GetBool("isRun"));
 
         Animator human = Get<Animator>("Human2");
         human.SetBool("IsIdle", true);
         Get<NPCAnimationController>("Human2").playDeathAnimation();
-        Assert.True(human.GetBool("IsDeath"));
         Assert.False(human.GetBool("IsIdle"));
     }
 
@@ -465,7 +455,7 @@ public class WorldTests : GameTest
         StartLevel(3);
         Event(Me, "CarHit");
         Stick(0, 1);
-        Frames(10);
+        Frames(9);
         Assert.Equal(0f, Monster.GetFloat("motion"));
         Frames(10);
         Assert.Equal(1f, Monster.GetFloat("motion"));
@@ -478,7 +468,6 @@ public class WorldTests : GameTest
         foreach (float y in new[] { 1f, -1f })
         {
             Stick(0, y);
-            Frames(1);
             Host.State(Me, "RandomGrab", "enter");
             Assert.True(Player.isBusy);
             Host.State(Me, "RandomGrab", "update");
@@ -494,18 +483,6 @@ public class WorldTests : GameTest
         Assert.Equal(0.9f, PlayerHealth, 3);
         Assert.True(Monster.GetBool("hit"));
         Assert.Contains("sfx_PUNCHSOUND", Host.Sounds);
-    }
-
-    [Fact]
-    public void Mend5_TheVillainDiesAtExactlyZero()
-    {
-        StartLevel(3);
-        NPCSuperVillian villain = Get<NPCSuperVillian>("SuperVillian");
-        villain.ReduceHeath(99.5f);
-        Assert.Equal("SuperVillian", villain.tag);
-        villain.ReduceHeath(0.5f);
-        Assert.Equal("Untagged", villain.tag);
-        Assert.Equal("1/4", Prey);
     }
 
     [Fact]

@@ -51,7 +51,6 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Behaviour
     {
         public Material[] materials = new Material[0];
-        public Material material { get { return materials.FirstOrDefault(); } set { materials = new[] { value }; } }
     }
 
     public class GUITexture : Behaviour { }

@@ -6,7 +6,7 @@ using System.Linq;
 namespace UnityEngine
 {
     [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { HideInHierarchy = 1, DontSave = 2, HideAndDontSave = 3 }
 
     public class Object
     {
@@ -91,17 +91,17 @@ namespace UnityEngine
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             var found = new List<T>();
-            Collect(this, found, includeInactive, true);
+            Collect(this, found, true);
             return found.ToArray();
         }
-        static void Collect<T>(GameObject go, List<T> found, bool includeInactive, bool root)
+        static void Collect<T>(GameObject go, List<T> found, bool root)
         {
-            if (!root && !includeInactive && !go.activeInHierarchy) return;
+            if (!root && !go.activeInHierarchy) return;
             found.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, found, includeInactive, false);
+            foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, found, false);
         }
         public T GetComponentInParent<T>()
         {
@@ -130,7 +130,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         // After Instantiate copied this component: deep-copies what the copy must not share with the original.
         internal virtual void OnCloned(Func<Object, Object> remap) { }

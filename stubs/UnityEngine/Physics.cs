@@ -28,12 +28,11 @@ namespace UnityEngine
         public float mass = 1f;
         public float drag;
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public RigidbodyConstraints constraints;
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode) { velocity += Change(force, mode); }
-        public void AddTorque(Vector3 torque, ForceMode mode) { angularVelocity += Change(torque, mode); }
+        public void AddTorque(Vector3 torque, ForceMode mode) { }
         Vector3 Change(Vector3 f, ForceMode mode)
         {
             if (isKinematic) return Vector3.zero;

@@ -32,7 +32,7 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
+        public enum Type { Simple, Filled }
         float fill = 1f;
         public Sprite sprite;
         public Type type;
