@@ -37,6 +37,7 @@ public static partial class Scenes
             Host.Prefab("uGUIMenus/LevelSelectionMenu"), Host.Prefab("uGUIMenus/Loading")
         }));
         SoundManagerObject();
+        SoundManagerNewObject();
         Referrer();
         Carpool("Carpool");
         Carpool("Carpool_Interactive");
@@ -59,6 +60,14 @@ public static partial class Scenes
             ("maleDeathSounds", Clips("sfx_MaleDeath", 2)),
             ("femaleDeathSounds", Clips("sfx_FemaleDeath", 2)));
         return go;
+    }
+
+    static void SoundManagerNewObject()
+    {
+        GameObject go = Build.Obj("SoundManagerNew");
+        Build.Add<SoundManagerNew>(go, ("sfxAudioSource", go.AddComponent<AudioSource>()), ("bgmAudioSource", go.AddComponent<AudioSource>()),
+            ("envAudioSource", go.AddComponent<AudioSource>()), ("mainMenuMusic", Build.Clip("bgm_MainMenu")), ("gameplayMusic", Build.Clip("bgm_Gameplay")),
+            ("RainMode", Build.Clip("env_Rain")), ("buttonClick", Build.Clip("sfx_ButtonClick")), ("isDualAudio", true));
     }
 
     static AudioClip[] Clips(string prefix, int count)
@@ -152,7 +161,7 @@ public static partial class Scenes
             listener.levelButtons[i] = button;
         }
         listener.levelsContainer = container;
-        listener.glowImage = Build.Image("Glow", menu);
+        listener.glowImage = Build.Image("Glow", container);
         listener.coins = Build.Text("lbl_Coins", menu);
         Build.Button("btn_Back", menu, listener, l => l.onBackBtnClick());
         Build.Button("btn_Store", menu, listener, l => l.onStoreBtnClick());

@@ -255,7 +255,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 		GameObject destroyObject = GameObject.FindWithTag("LevelThankyou");
 		if(destroyObject != null)
 			Destroy(destroyObject);
-		if(GameObject.FindWithTag("NoMoreAds"))
+		else if(GameObject.FindWithTag("NoMoreAds"))
 		{
 			Destroy(GameObject.FindWithTag("NoMoreAds"));
 		}
@@ -272,6 +272,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 			destroyObject = GameObject.FindWithTag("LevelSettings");
 			if(destroyObject != null)
 				Destroy(destroyObject);
+			SingeltonBase<GameManager>.Instance.ChangeState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
 			break;
 		case GameManager.GameState.OUTOFCOINS:
 			destroyObject = GameObject.FindWithTag("LevelOutOfCoins");
@@ -279,7 +280,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 			{
 				Destroy( destroyObject );
                 SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
-				SingeltonBase<GameManager>.Instance.ChangeState( GameManager.GameState.MAINMENU );
+				SingeltonBase<GameManager>.Instance.ChangeState( SingeltonBase<GameManager>.Instance.GetPreviousGameState() );
 			}
 			break;
 		case GameManager.GameState.PLAYERSELECTIONMENU:

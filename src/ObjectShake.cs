@@ -9,12 +9,17 @@ public class ObjectShake : MonoBehaviour
     public float shakeDuration;
     public float shakeAmount = 0.2f;
     public float buildingsHealth = 50f;
-    Vector3 offset;
+    Vector3 offset, shakenPosition;
     bool exploded;
 
-    void Update()
+    // After a follow camera has placed its object, so that the shake shows on it too; the last
+    // offset is taken back only where nothing else has moved the object since.
+    void LateUpdate()
     {
-        transform.position -= offset;
+        if (transform.position == shakenPosition)
+        {
+            transform.position -= offset;
+        }
         offset = Vector3.zero;
         if (shakeDuration > 0)
         {
@@ -22,6 +27,7 @@ public class ObjectShake : MonoBehaviour
             transform.position += offset;
             shakeDuration -= Time.deltaTime;
         }
+        shakenPosition = transform.position;
     }
 
     public void descreseHealth()

@@ -1,4 +1,5 @@
-// Stand-in for the Standard Assets smooth-follow camera: keeps the camera behind its target, looking at it.
+// Stand-in for the Standard Assets smooth-follow camera: keeps the camera behind its target, looking at it; with no
+// target it takes the spawned monster's "EmptyBody", as the scripts hand it over.
 using UnityEngine;
 
 namespace UnityStandardAssets.Utility
@@ -12,6 +13,8 @@ namespace UnityStandardAssets.Utility
 
         void LateUpdate()
         {
+            if (!target && GameObject.FindWithTag("Player"))
+                target = GameObject.FindWithTag("Player").transform.Find("EmptyBody");
             if (!target)
                 return;
             Quaternion rotation = Quaternion.Euler(0f, target.eulerAngles.y + RotationY, 0f);

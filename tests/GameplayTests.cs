@@ -18,6 +18,8 @@ public class GameplayTests : GameTest
         Assert.Equal(Tagged("Player").transform, references.player);
         Assert.Equal(Find("StartPoint1").transform.position, references.player.position);
         Assert.NotNull(references._eventHandlerHUD);
+        Assert.Equal(references.player.Find("EmptyBody"), Follow.target);
+        Assert.Equal(new Vector3(0, 2, -6), Find("Main Camera").transform.position);
         Assert.Equal(TutorialManager.TutorialState.JOYSTICK_TUTORIAL, Tutorial.currentTutorialState);
         Assert.NotNull(Find("JoystickPopup"));
         Assert.Null(Find("btn_SquashAttack"));
@@ -120,7 +122,8 @@ public class GameplayTests : GameTest
         Assert.Equal("Enemy", Find("Human3").tag);
         Assert.Contains("sfx_STOMPSOUND", Host.Sounds);
         Assert.Contains("sfx_THUNDERSOUND", Host.Sounds);
-        Assert.True(Get<ObjectShake>("Main Camera").shakeDuration > 0);
+        Frames(1);
+        Assert.NotEqual(new Vector3(0, 2, -6), Find("Main Camera").transform.position);
         Assert.NotNull(Find("Cracks(Clone)"));
 
         Host.SendEvent("Monster1", "FaceStomp");
@@ -156,8 +159,7 @@ public class GameplayTests : GameTest
         StartLevel(1);
         Click("btn_SpellAttack2", 1);
         Assert.Equal(6, Monster.GetInteger("superattack"));
-        Assert.Equal(12f, Follow.distance);
-        Assert.Equal(-180f, Follow.RotationY);
+        Assert.Equal(new Vector3(0, 2, 12), Find("Main Camera").transform.position);
         Assert.Equal(1, PlayerPrefs.GetInt("isTutorialFinished"));
 
         Host.State("Monster1", "MonkeyAttack", "enter");

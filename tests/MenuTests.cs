@@ -46,6 +46,7 @@ public class MenuTests : GameTest
         Assert.True(Sound.BackgroundSoundSource.mute);
         Click("btn_Close", 1);
         Assert.Null(Tagged("LevelSettings"));
+        Assert.Equal(GameManager.GameState.MAINMENU, State);
 
         Click("btn_Settings", 1);
         Click("btn_Sound", 1);
@@ -200,7 +201,7 @@ public class MenuTests : GameTest
         Assert.True(level8.transform.GetChild(0).gameObject.activeSelf);
         Assert.False(level9.interactable);
         Assert.False(Host.Click("btn_Level9"));
-        Assert.Equal(level7.transform.localPosition.x - 50, Find("Glow").transform.position.x);
+        Assert.Equal(level7.transform.position.x - 50, Find("Glow").transform.position.x);
         Assert.Equal(-601f, Find("LevelsContainer").GetComponent<RectTransform>().anchoredPosition.x);
         Assert.Equal("30", Get<Text>("lbl_Coins").text);
     }
@@ -272,6 +273,7 @@ public class MenuTests : GameTest
         Click("btn_Level2", 1);
         Escape(1);
         Assert.Null(Tagged("LevelOutOfCoins"));
+        Assert.Equal(GameManager.GameState.LEVELSELECTIONMENU, State);
         Restart();
         ToLevelSelection();
         Escape();
@@ -296,6 +298,9 @@ public class MenuTests : GameTest
         Frames(1);
         Assert.NotNull(Tagged("LevelThankyou"));
         Assert.Equal("500", Get<Text>("lbl_Coins").text);
+        Escape();
+        Assert.Null(Tagged("LevelThankyou"));
+        Assert.NotNull(Tagged("PlayerSelectionMenu"));
 
         menus.ReloadCurrentMenu();
         Frames(1);
@@ -334,13 +339,14 @@ public class MenuTests : GameTest
     public void J19_SoundsPlayByStateIndexAndKind()
     {
         GameManager game = SingeltonBase<GameManager>.Instance;
+        Host.Sounds.Clear();
         game.ChangeState(GameManager.SoundState.PUNCHSOUND);
         game.ChangeState(GameManager.SoundState.NONE);
         Sound.playOtherSound(3);
         Sound.DeathSounds("female");
         Sound.setGameLevelSounds(GameManager.SoundState.GAMEPLAYSOUND);
-        Assert.Equal(new[] { "sfx_PUNCHSOUND", "sfx_Other3" }, Host.Sounds.Skip(1).Take(2));
-        Assert.StartsWith("sfx_FemaleDeath", Host.Sounds[3]);
+        Assert.Equal(new[] { "sfx_PUNCHSOUND", "sfx_Other3" }, Host.Sounds.Take(2));
+        Assert.StartsWith("sfx_FemaleDeath", Host.Sounds[2]);
         Assert.Equal("music_Gameplay", Sound.BackgroundSoundSource.clip.name);
 
         Sound.MuteSound();
@@ -357,22 +363,16 @@ public class MenuTests : GameTest
     [Fact]
     public void J19_SoundManagerNewPlaysMusicEffectsAndAmbience()
     {
-        Host.RegisterPrefab("Test/SoundManagerNew", () =>
-        {
-            GameObject go = Build.Obj("SoundManagerNew");
-            Build.Add<SoundManagerNew>(go, ("sfxAudioSource", go.AddComponent<AudioSource>()), ("bgmAudioSource", go.AddComponent<AudioSource>()),
-                ("envAudioSource", go.AddComponent<AudioSource>()), ("mainMenuMusic", Build.Clip("menu")), ("gameplayMusic", Build.Clip("game")),
-                ("RainMode", Build.Clip("rain")), ("buttonClick", Build.Clip("click")), ("isDualAudio", true));
-            return go;
-        });
-        var manager = ((GameObject)Object.Instantiate(Host.Prefab("Test/SoundManagerNew"))).GetComponent<SoundManagerNew>();
+        SoundManagerNew manager = SingletonForScripts<SoundManagerNew>.Instance;
+        Assert.Contains("bgm_MainMenu", Host.Sounds);
+        Host.Sounds.Clear();
         manager.SetStateBasedBGM(GameManager.SoundState.GAMEPLAYSOUND);
         manager.PlayEnvironmentSound(SoundManagerNew.EnvironmentSound.RAIN_MODE);
         manager.PlayGameSound(SoundManagerNew.GameSound.BUTTON_CLICK);
-        Assert.Equal(new[] { "menu", "game", "rain", "click" }, Host.Sounds.Skip(1));
+        Assert.Equal(new[] { "bgm_Gameplay", "env_Rain", "sfx_ButtonClick" }, Host.Sounds);
         manager.MuteAudio();
         manager.PlayGameSound(SoundManagerNew.GameSound.BUTTON_CLICK);
-        Assert.Equal(4, Host.Sounds.Count - 1);
+        Assert.Equal(3, Host.Sounds.Count);
     }
 
     [Fact]

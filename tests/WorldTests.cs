@@ -433,6 +433,10 @@ public class WorldTests : GameTest
         Frames(9);
         Assert.Equal(10f, toy.eulerAngles.y, 3);
         Assert.Equal(-95f, toy.position.z, 3);
+        Click("btn_Pause", 0);
+        Stick(0, 1);
+        Frames(9);
+        Assert.Equal(-95f, toy.position.z, 3);
     }
 
     [Fact]

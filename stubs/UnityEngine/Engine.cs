@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static readonly List<(Collider a, Collider b)> stays = new List<(Collider, Collider)>();
         internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
         internal static int frame, deferAwake, assetMode;
+        static float fixedTime;
         internal static string currentScene, pendingLoad;
         internal static AsyncOperation pendingAsync;
         static List<Component> pendingAwake;
@@ -105,12 +106,16 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Input.BeginFrame();
             foreach (MonoBehaviour b in Running()) if (!b.started) { b.started = true; Call(b, "Start"); }
-            Message("FixedUpdate");
-            foreach (var (a, b) in stays.ToList())
+            // The physics steps of the game time that passed: none while time stands.
+            for (fixedTime += Time.deltaTime; fixedTime >= FrameTime; fixedTime -= FrameTime)
             {
-                if (a == null || b == null) { stays.Remove((a, b)); continue; }
-                SendMessage(a.gameObject, "OnTriggerStay", b);
-                SendMessage(b.gameObject, "OnTriggerStay", a);
+                Message("FixedUpdate");
+                foreach (var (a, b) in stays.ToList())
+                {
+                    if (a == null || b == null) { stays.Remove((a, b)); continue; }
+                    SendMessage(a.gameObject, "OnTriggerStay", b);
+                    SendMessage(b.gameObject, "OnTriggerStay", a);
+                }
             }
             Message("Update");
             foreach (Component c in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList())) c.EngineUpdate();
@@ -279,6 +284,7 @@ namespace UnityEngine
             destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); stays.Clear(); ignored.Clear(); assets.Clear();
             pendingLoad = null; pendingAsync = null; currentScene = null;
             frame = 0;
+            fixedTime = 0f;
             Time.time = 0f; Time.timeScale = 1f; Time.deltaTime = 0f;
             Input.Clear();
             PlayerPrefs.Reload();
