@@ -36,6 +36,7 @@ public static class Program
                 case "leave": Host.Leave(words[1], words[2]); break;
                 case "move": Host.Move(words[1], new Vector3(Float(words[2]), Float(words[3]), Float(words[4]))); break;
                 case "show": Console.Write(Show()); break;
+                case "look": Console.Write(Host.Look(string.Join(" ", words.Skip(1)))); break;
                 default: Console.WriteLine("Unknown command " + words[0]); break;
             }
         }
@@ -54,13 +55,17 @@ public static class Program
         else joystick.position = new Vector2(x, y);
     }
 
+    // The scene, the game's values and the sounds heard since the last show.
     public static string Show()
     {
+        string sounds = string.Join(", ", Host.Sounds);
+        Host.Sounds.Clear();
         return Host.Show()
-            + "State: " + SingeltonBase<GameManager>.Instance.GetCurrentGameState() + "\n"
+            + "State: " + SingeltonBase<GameManager>.Instance.GetCurrentGameState() + "  Time scale: " + Time.timeScale + "\n"
             + "Coins: " + UserPrefs.totalCoins + "  Open levels: " + UserPrefs.unlockLevelsArrays[0]
             + "  Sound: " + UserPrefs.isSound + "  Music: " + UserPrefs.isMusic + "\n"
-            + "Points: " + Variables.points + "\n";
+            + "Points: " + Variables.points + "\n"
+            + "Sounds: " + sounds + "\n";
     }
 }
 

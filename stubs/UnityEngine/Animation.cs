@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        Dictionary<string, object> parameters = new Dictionary<string, object>();
+        internal Dictionary<string, object> parameters = new Dictionary<string, object>();
         public bool applyRootMotion;
         // Host side: the state that the animation controller is in.
         public string stateName = "Idle";

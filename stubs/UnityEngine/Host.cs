@@ -127,6 +127,37 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.Where(c => c.gameObject.activeSelf)) Describe(child.gameObject, depth + 1, text);
         }
 
+        // One object as a player sees it: where it stands and faces, and each component, on or off, with the values that show.
+        public static string Look(string name)
+        {
+            GameObject go = Find(name);
+            if (go == null) return "";
+            var text = new StringBuilder(go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position + " facing " + go.transform.eulerAngles.y.ToString("0.#") + " degrees\n");
+            foreach (Component c in go.components.Where(c => !(c is Transform)))
+            {
+                text.Append("  ").Append(c.GetType().Name);
+                if (c is Behaviour behaviour) text.Append(behaviour.enabled ? " on" : " off");
+                if (c is Collider collider) text.Append(collider.enabled ? " on" : " off");
+                text.AppendLine(Values(c));
+            }
+            return text.ToString();
+        }
+
+        static string Values(Component c)
+        {
+            switch (c)
+            {
+                case Animator a: return string.Concat(a.parameters.Select(p => " " + p.Key + "=" + p.Value));
+                case UI.Button b: return " interactable=" + b.interactable;
+                case UI.Image i: return " sprite=" + (i.sprite == null ? "none" : i.sprite.name);
+                case UI.Text t: return " text=\"" + t.text + "\"";
+                case AudioSource s: return " clip=" + (s.clip == null ? "none" : s.clip.name) + " mute=" + s.mute;
+                case Rigidbody r: return " kinematic=" + r.isKinematic + " velocity=" + r.velocity;
+                case SkinnedMeshRenderer r: return " materials=" + string.Join(",", r.materials.Select(m => m.name));
+                default: return "";
+            }
+        }
+
         // Back to a fresh start: every object gone, time and keys reset, saved settings read again from their file.
         public static void Reset()
         {
