@@ -67,7 +67,11 @@ public static partial class Scenes
         GameObject go = Build.Obj("SoundManagerNew");
         Build.Add<SoundManagerNew>(go, ("sfxAudioSource", go.AddComponent<AudioSource>()), ("bgmAudioSource", go.AddComponent<AudioSource>()),
             ("envAudioSource", go.AddComponent<AudioSource>()), ("mainMenuMusic", Build.Clip("bgm_MainMenu")), ("gameplayMusic", Build.Clip("bgm_Gameplay")),
-            ("RainMode", Build.Clip("env_Rain")), ("buttonClick", Build.Clip("sfx_ButtonClick")), ("isDualAudio", true));
+            ("NightMode", Build.Clip("env_Night")), ("RainMode", Build.Clip("env_Rain")), ("playerRun", Build.Clip("sfx_PlayerRun")),
+            ("playerJump", Build.Clip("sfx_PlayerJump")), ("playerAttack", Build.Clip("sfx_PlayerAttack")), ("playerDeath", Build.Clip("sfx_PlayerDeath")),
+            ("playerHit", Build.Clip("sfx_PlayerHit")), ("playerEat", Build.Clip("sfx_PlayerEat")), ("levelSuccess", Build.Clip("sfx_LevelSuccess")),
+            ("levelFail", Build.Clip("sfx_LevelFail")), ("buttonClick", Build.Clip("sfx_ButtonClick")), ("collectible", Build.Clip("sfx_Collectible")),
+            ("upgrade", Build.Clip("sfx_Upgrade")), ("isDualAudio", true));
     }
 
     static AudioClip[] Clips(string prefix, int count)

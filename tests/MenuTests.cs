@@ -369,10 +369,11 @@ public class MenuTests : GameTest
         manager.SetStateBasedBGM(GameManager.SoundState.GAMEPLAYSOUND);
         manager.PlayEnvironmentSound(SoundManagerNew.EnvironmentSound.RAIN_MODE);
         manager.PlayGameSound(SoundManagerNew.GameSound.BUTTON_CLICK);
-        Assert.Equal(new[] { "bgm_Gameplay", "env_Rain", "sfx_ButtonClick" }, Host.Sounds);
+        manager.PlayPlayerSound(SoundManagerNew.PlayerSound.PLAYER_EAT);
+        Assert.Equal(new[] { "bgm_Gameplay", "env_Rain", "sfx_ButtonClick", "sfx_PlayerEat" }, Host.Sounds);
         manager.MuteAudio();
         manager.PlayGameSound(SoundManagerNew.GameSound.BUTTON_CLICK);
-        Assert.Equal(3, Host.Sounds.Count);
+        Assert.Equal(4, Host.Sounds.Count);
     }
 
     [Fact]
