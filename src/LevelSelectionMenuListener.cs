@@ -22,7 +22,7 @@ public class LevelSelectionMenuListener : MonoBehaviour
     {
         checkLevelStatus();
 
-        glowImage.transform.position = levelButtons[UserPrefs.unlockLevelsArrays[0] - 1].transform.position - new Vector3(50, 0);
+        glowImage.transform.position = levelButtons[UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] - 1].transform.position - new Vector3(50, 0);
         setCurrentLevelScreen();
     }
 
@@ -30,23 +30,23 @@ public class LevelSelectionMenuListener : MonoBehaviour
     {
 
         RectTransform rt = levelsContainer.GetComponent<RectTransform>();
-        if (UserPrefs.unlockLevelsArrays[0] >= 22)
+        if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 22)
         {
             levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-2326, levelsContainer.GetComponent<RectTransform>().localPosition.y, levelsContainer.GetComponent<RectTransform>().localPosition.z);
         }
-        else if (UserPrefs.unlockLevelsArrays[0] >= 19)
+        else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 19)
         {
             levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-2326, rt.localPosition.y, rt.localPosition.z);
         }
-        else if (UserPrefs.unlockLevelsArrays[0] >= 15)
+        else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 15)
         {
             levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-1865, rt.localPosition.y, rt.localPosition.z);
         }
-        else if (UserPrefs.unlockLevelsArrays[0] >= 10)
+        else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 10)
         {
             levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-1287, rt.localPosition.y, rt.localPosition.z);
         }
-        else if (UserPrefs.unlockLevelsArrays[0] >= 6)
+        else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 6)
         {
             levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-601, rt.localPosition.y, rt.localPosition.z);
         }

@@ -65,7 +65,7 @@ public class NPCAnimation {
 
     public void attackAnimation()
     {
-        NPCAnim.SetTrigger("IsAttack");
+        NPCAnim.SetBool("IsAttack", true);
       
     }
 

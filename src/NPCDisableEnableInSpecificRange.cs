@@ -14,6 +14,7 @@ public class NPCDisableEnableInSpecificRange : MonoBehaviour {
         }
         if (collide.gameObject.GetComponent<Rigidbody>())
         {
+            collide.gameObject.GetComponent<Rigidbody>().isKinematic = false;
         }
         if (collide.gameObject.GetComponent<Animator>())
         {

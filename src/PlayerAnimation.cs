@@ -35,7 +35,7 @@ public class PlayerAnimation{
 		playerAnim.SetBool("isRun", true);
 		playerAnim.SetBool("getHit", false);
 		playerAnim.SetBool("isDie", false);
-		playerAnim.SetBool("isIdle", true);
+		playerAnim.SetBool("isIdle", false);
 		playerAnim.SetBool ("isAttack", false);
 	}
 

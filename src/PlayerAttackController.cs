@@ -404,6 +404,7 @@ public class PlayerAttackController : MonoBehaviour
                 {
                     References.Instance.playerAnimator.SetInteger("attack", 3);
                 }
+                break;
             }
             if (item.CompareTag("Enemy"))
             {

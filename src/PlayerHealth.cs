@@ -39,7 +39,7 @@ public class PlayerHealth {
 
 	public void regenerateHealth()
 	{
-		if (currentHealth < 20)
+		if (currentHealth < totalhealth)
 			currentHealth += 1;
 	}
 

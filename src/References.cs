@@ -189,6 +189,10 @@ public class References : SingletonForScripts<References>
         {
             collide.GetComponent<UnityEngine.NavMeshAgent>().enabled = false;
         }
+        if (addScore)
+        {
+            _pointsmanager.updateScore("car");
+        }
         StartCoroutine(DestroyCar(collide));
     }
     //Grab interaction from enemy
@@ -249,11 +253,11 @@ public class References : SingletonForScripts<References>
     IEnumerator DestroyCar(Collider col)
     {
         yield return new WaitForSeconds(4);
-        Instantiate(Resources.Load("Effects/Explosion"), col.transform.position, Quaternion.identity);
         if (!col)
         {
-            StopCoroutine("DestroyCar");
+            yield break;
         }
+        Instantiate(Resources.Load("Effects/Explosion"), col.transform.position, Quaternion.identity);
         for (int i = 0; i < col.gameObject.transform.childCount; i++)
         {
             if (!col.transform.GetChild(i).gameObject.GetComponent<Rigidbody>())
@@ -266,10 +270,11 @@ public class References : SingletonForScripts<References>
             }
         }
         yield return new WaitForSeconds(4);
-        if(col)
+        if(!col)
         {
-            col.enabled = false;
+            yield break;
         }
+        col.enabled = false;
         for(int i=0;i<col.gameObject.transform.childCount;i++)
         {
             if(col.transform.GetChild(i).gameObject.GetComponent<BoxCollider>())

@@ -134,9 +134,13 @@ public class SoundManagerNew : SingletonForScripts<SoundManagerNew> {
 
     /// <summary>
     /// DontDestroyOnLoad keeps this object and its audio sources alive across scene loads, so music
-    /// carries on through scene changes.
+    /// carries on through scene changes; the copy that a reloaded scene brings goes at once.
     /// </summary>
     void Awake() {
+        if (Instance != this) {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
         // Must come before any Play call, because the lookup tables are null until they are built
         // here and the first PlayBGMSound would throw.

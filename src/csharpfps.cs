@@ -17,6 +17,7 @@ public class CSharpFPS : MonoBehaviour
         if (!fps)
         {
             print("FramesPerSecond needs a GUIText component!");
+            enabled = false;
             return;
         }
         // Reached only when a Text exists, so the 60 frame cap is skipped otherwise.

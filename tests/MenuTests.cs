@@ -374,6 +374,10 @@ public class MenuTests : GameTest
         manager.MuteAudio();
         manager.PlayGameSound(SoundManagerNew.GameSound.BUTTON_CLICK);
         Assert.Equal(4, Host.Sounds.Count);
+
+        Host.LoadScene("Menu");
+        Frames(1);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<SoundManagerNew>());
     }
 
     [Fact]
