@@ -87,7 +87,7 @@ public class CarMove : MonoBehaviour {
             playerTransform = playerObject.transform;
 		// Each player contact spawns another fire effect parented to the car, so repeated hits
 		// stack effects.
-		carEffectObject = Instantiate (carEffect) as GameObject;
+		carEffectObject = Instantiate (carEffect);
 		carEffectObject.transform.position = carObject.transform.position;
 		carEffectObject.transform.parent = carObject.transform;
 

@@ -252,12 +252,12 @@ public class EventHandlerHUD : MonoBehaviour
     public void setEnemyHealth(int currentHealth, int totalHealth)
     {
         // Casting before dividing keeps the fraction: 30 of 100 gives 0.3, not 0.
-        enemyHealthBar.fillAmount = ((float)currentHealth / (float)totalHealth);
+        enemyHealthBar.fillAmount = (float)currentHealth / totalHealth;
     }
 
     public void setEnemyHealth(float currentHealth, float totalHealth)
     {
-        enemyHealthBar.fillAmount = ((float)currentHealth / (float)totalHealth);
+        enemyHealthBar.fillAmount = currentHealth / totalHealth;
     }
 
     public void OnPauseClick()
@@ -289,8 +289,7 @@ public class EventHandlerHUD : MonoBehaviour
 
     public void UpdateHealthEnemy(float currentHealth, float maxHealth)
     {
-        var localHealth = currentHealth / maxHealth;
-        enemyHealthBar.fillAmount = localHealth;
+        enemyHealthBar.fillAmount = currentHealth / maxHealth;
     }
 
     void AudioHandler()

@@ -12,6 +12,6 @@ public class HideHud : MonoBehaviour {
 	/// </summary>
 	void hidehud()
 	{
-		GameObject.FindWithTag ("Hud").gameObject.SetActive(false);
+		GameObject.FindWithTag ("Hud").SetActive(false);
 	}
 }

@@ -9,7 +9,7 @@ public class Idle : StateMachineBehaviour {
         {
             animator.SetInteger("idle", 0);
             animator.GetComponent<PlayerController>().isBusy = false;
-            GameObject.Find("EmptyBody").transform.parent = SingletonForScripts<References>.Instance.player.transform;
+            GameObject.Find("EmptyBody").transform.parent = SingletonForScripts<References>.Instance.player;
         }
     }
 

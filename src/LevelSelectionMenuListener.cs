@@ -32,27 +32,27 @@ public class LevelSelectionMenuListener : MonoBehaviour
         RectTransform rt = levelsContainer.GetComponent<RectTransform>();
         if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 22)
         {
-            levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-2326, levelsContainer.GetComponent<RectTransform>().localPosition.y, levelsContainer.GetComponent<RectTransform>().localPosition.z);
+            rt.anchoredPosition = new Vector3(-2326, rt.localPosition.y, rt.localPosition.z);
         }
         else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 19)
         {
-            levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-2326, rt.localPosition.y, rt.localPosition.z);
+            rt.anchoredPosition = new Vector3(-2326, rt.localPosition.y, rt.localPosition.z);
         }
         else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 15)
         {
-            levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-1865, rt.localPosition.y, rt.localPosition.z);
+            rt.anchoredPosition = new Vector3(-1865, rt.localPosition.y, rt.localPosition.z);
         }
         else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 10)
         {
-            levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-1287, rt.localPosition.y, rt.localPosition.z);
+            rt.anchoredPosition = new Vector3(-1287, rt.localPosition.y, rt.localPosition.z);
         }
         else if (UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1] >= 6)
         {
-            levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(-601, rt.localPosition.y, rt.localPosition.z);
+            rt.anchoredPosition = new Vector3(-601, rt.localPosition.y, rt.localPosition.z);
         }
         else
         {
-            levelsContainer.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, levelsContainer.GetComponent<RectTransform>().localPosition.y, levelsContainer.GetComponent<RectTransform>().localPosition.z);
+            rt.anchoredPosition = new Vector3(0, rt.localPosition.y, rt.localPosition.z);
         }
     }
 

@@ -33,7 +33,7 @@ public class NPCSuperVillian : MonoBehaviour {
         navmeshAgent = GetComponent<NavMeshAgent>();
         animator = GetComponent<Animator>();
         ragdoll_object_reference = GetComponent<RagdollObjectRefrence>();
-        hit_effect_transform = transform.FindChild("hit_effect_transform").transform;
+        hit_effect_transform = transform.FindChild("hit_effect_transform");
     }
 	
 	// Update is called once per frame

@@ -11,7 +11,7 @@ public class PlayerAndLevelsPositionListener : MonoBehaviour {
         GetPositions();
         player = GameObject.FindWithTag("Player").transform;
         Transform temp_player = player_position_per_level[UserPrefs.currentLevel];
-        player.position = new Vector3(temp_player.position.x, temp_player.position.y, temp_player.position.z);
+        player.position = temp_player.position;
         player.rotation = Quaternion.Euler(temp_player.eulerAngles.x, temp_player.eulerAngles.y, temp_player.eulerAngles.z);
     }
 

@@ -100,10 +100,10 @@ public class PlayerAttackController : MonoBehaviour
             {
                 if (CurrrentCollider.CompareTag("Enemy") || CurrrentCollider.CompareTag("TrafficCar")  || CurrrentCollider.CompareTag("SuperVillian"))
                 {
-                    Vector3 relativePos = CurrrentCollider.gameObject.transform.position - Head.transform.position;
+                    Vector3 relativePos = CurrrentCollider.gameObject.transform.position - Head.position;
                     Quaternion rotation = Quaternion.LookRotation(relativePos);
 
-                    Head.transform.localEulerAngles = new Vector3(-rotation.eulerAngles.z, rotation.eulerAngles.y, rotation.eulerAngles.x);
+                    Head.localEulerAngles = new Vector3(-rotation.eulerAngles.z, rotation.eulerAngles.y, rotation.eulerAngles.x);
                     FirePoint.transform.LookAt(CurrrentCollider.gameObject.transform);
                 }
             }
@@ -124,14 +124,13 @@ public class PlayerAttackController : MonoBehaviour
 
     public void Spell2AttackEffect()
 	{
-		Vector3 position = transform.position;
-		GameObject effectSpell = Instantiate(effectForSpell2Attack, position, effectForSpell2Attack.transform.rotation) as GameObject;
+		GameObject effectSpell = Instantiate(effectForSpell2Attack, transform.position, effectForSpell2Attack.transform.rotation);
 		effectSpell.GetComponent<EffectSettings>().Target = Spell2AttackTarget;
         Variables.isAttack = false;
     }
 	public void AttackEffect()
 	{
-        GameObject atEffect = Instantiate(AtEffect,Hand.transform.position, AtEffect.transform.rotation) as GameObject;
+        GameObject atEffect = Instantiate(AtEffect,Hand.transform.position, AtEffect.transform.rotation);
         atEffect.transform.SetParent(Hand.transform);
         atEffect.transform.localPosition = Vector3.zero;
         Destroy(atEffect, 1.5f);
@@ -147,8 +146,7 @@ public class PlayerAttackController : MonoBehaviour
 	{
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.THUNDERSOUND);
 
-        Vector3 position = new Vector3(References.Instance.player.position.x, References.Instance.player.position.y, References.Instance.player.transform.position.z);
-		Instantiate(References.Instance.lightningEffect, position, References.Instance.lightningEffect.transform.rotation);
+		Instantiate(References.Instance.lightningEffect, References.Instance.player.position, References.Instance.lightningEffect.transform.rotation);
 	}
 
 	void FireRainEffect()
@@ -294,10 +292,7 @@ public class PlayerAttackController : MonoBehaviour
     {
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.STOMPSOUND);
 
-        GameObject FireOnRoadPrefab = null;
-        FireOnRoadPrefab = (GameObject)Instantiate(Resources.Load("Effects/Electric-Crack"), transform.position + transform.forward * 4, Quaternion.identity);
-
-        Destroy(FireOnRoadPrefab, 10f);
+        Destroy(Instantiate(Resources.Load("Effects/Electric-Crack"), transform.position + transform.forward * 4, Quaternion.identity), 10f);
     }
 
     public void OnFireEffect()
@@ -351,7 +346,7 @@ public class PlayerAttackController : MonoBehaviour
                     CurrrentCollider.GetComponent<TrafficAI>().active = false;
                 GameObject obj = Instantiate(Resources.Load("Effects/LionClone"), transform.position, transform.rotation) as GameObject;
                 obj.GetComponent<TwinLionAttack>().target = item.transform;
-                FindObjectOfType<SmoothFollowNew>().target = obj.transform.FindChild("EmptyBody").transform;
+                FindObjectOfType<SmoothFollowNew>().target = obj.transform.FindChild("EmptyBody");
                 return;
             }
         }
@@ -366,7 +361,6 @@ public class PlayerAttackController : MonoBehaviour
 
     public void CheckAttack()
     {
-        allColliders = null;
         allColliders = Physics.OverlapSphere(transform.position, 2f);
         CurrrentCollider = null; 
         foreach (Collider item in allColliders)

@@ -12,10 +12,9 @@ public class PlayerSpawnManager : MonoBehaviour {
 	// Use this for initialization
 	private void SpawnPlayer () 
 	{
-        string playerTag = "(City Monster)";
         string monsterName = playerPrefab[UserPrefs.playerID].name;
 
-        GameObject monsterGameObj = Instantiate(playerPrefab[UserPrefs.playerID]) as GameObject;
+        GameObject monsterGameObj = Instantiate(playerPrefab[UserPrefs.playerID]);
         monsterGameObj.name = monsterName;
 
         SingletonForScripts<References>.Instance.player = monsterGameObj.transform;

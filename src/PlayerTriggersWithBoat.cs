@@ -16,8 +16,7 @@ public class PlayerTriggersWithBoat : MonoBehaviour {
         if(collide.gameObject.CompareTag("Player"))
         {
             Destroy(gameObject);
-            GameObject g = (GameObject)Instantiate(Resources.Load("Props/wood_animation_for_boat_ 1"), collide.transform.position, Quaternion.identity);
-            Destroy(g, 2);
+            Destroy(Instantiate(Resources.Load("Props/wood_animation_for_boat_ 1"), collide.transform.position, Quaternion.identity), 2);
         }
     }
 }

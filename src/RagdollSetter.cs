@@ -49,7 +49,6 @@ public class RagdollSetter : MonoBehaviour {
 	void ActivateRagdoll()
 	{
 		Transform player = GameObject.FindWithTag ("Player").transform;
-		Rigidbody rb = pelvisRagdoll.GetComponent<Rigidbody> ();
 
 		anim.enabled = false;
 		GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
@@ -61,7 +60,7 @@ public class RagdollSetter : MonoBehaviour {
 		ToggleRagdoll (false);
 		// Int Random.Range excludes the maximum, so the impulse is 40 to 49 upward plus 200 to 299
 		// along the player's facing.
-		pelvisRagdoll.AddForce (Vector3.up * (float)Random.Range(40,50) + (player.forward * (float)Random.Range(200, 300)), ForceMode.Impulse);
+		pelvisRagdoll.AddForce (Vector3.up * Random.Range(40,50) + (player.forward * Random.Range(200, 300)), ForceMode.Impulse);
 
 	}
 
@@ -82,7 +81,7 @@ public class RagdollSetter : MonoBehaviour {
 	{
 		Rigidbody[] rbs = this.GetComponentsInChildren <Rigidbody> ();
 		for (int i = 0; i < rbs.Length; i++) {
-			rbs [i].GetComponent<Rigidbody> ().isKinematic = toggle;
+			rbs [i].isKinematic = toggle;
 		}
 	}
 

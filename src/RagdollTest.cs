@@ -31,7 +31,7 @@ public class RagdollTest : MonoBehaviour {
 		anim.enabled = false;
 		ToggleRagdoll (false);
 		// A fixed 400 upward, plus 50 to 400 to the left or right, applied as one impulse.
-		rb.AddForce (Vector3.up * (float)400 + RandomizeThrow(), ForceMode.Impulse);
+		rb.AddForce (Vector3.up * 400 + RandomizeThrow(), ForceMode.Impulse);
 
 	}
 
@@ -53,7 +53,7 @@ public class RagdollTest : MonoBehaviour {
 	{
 		Rigidbody[] rbs = this.GetComponentsInChildren <Rigidbody> ();
 		for (int i = 0; i < rbs.Length; i++) {
-			rbs [i].GetComponent<Rigidbody> ().isKinematic = toggle;
+			rbs [i].isKinematic = toggle;
 		}
 	}
 

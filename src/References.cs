@@ -232,8 +232,7 @@ public class References : SingletonForScripts<References>
 
     void initMaleParts()
     {
-        GameObject maleParts = (GameObject)Instantiate(Resources.Load("Effects/MaleParts"), tempEnemy.transform.position, Quaternion.identity);
-        Destroy(maleParts, 2f);
+        Destroy(Instantiate(Resources.Load("Effects/MaleParts"), tempEnemy.transform.position, Quaternion.identity), 2f);
     }
 
     void ResetColliderValues(Collider collide)

@@ -59,7 +59,7 @@ public class RocketController : MonoBehaviour {
 		if (obj.gameObject.Equals (playerObject)) 
 		{
 			isExploded = true;
-			Instantiate(rocketExplosionEffect, transform.transform.position, Quaternion.identity);
+			Instantiate(rocketExplosionEffect, transform.position, Quaternion.identity);
 			
 			if(SingeltonBase<GameManager>.Instance.GetCurrentGameState ().Equals (GameManager.GameState.GAMEPLAY)) 
 			{
