@@ -42,9 +42,9 @@ public class ArrowController : MonoBehaviour
         // stays.
         float minDist = 1000;
 
-        GameObject[] astar_point = GameObject.FindGameObjectsWithTag("Hud");
+        GameObject[] hudObjects = GameObject.FindGameObjectsWithTag("Hud");
 
-        for (int i = 0; i < astar_point.Length; i++)
+        for (int i = 0; i < hudObjects.Length; i++)
         {
 
             // The player is looked up again when the reference taken in Start is missing or
@@ -55,10 +55,10 @@ public class ArrowController : MonoBehaviour
             }
 
 
-            var localdist = Vector3.Distance(player.transform.position, astar_point[i].transform.position);
+            var localdist = Vector3.Distance(player.transform.position, hudObjects[i].transform.position);
             if (localdist < minDist)
             {
-                currTarget = astar_point[i];
+                currTarget = hudObjects[i];
                 minDist = localdist;
             }
         }

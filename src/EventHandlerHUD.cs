@@ -63,7 +63,7 @@ public class EventHandlerHUD : MonoBehaviour
         ReferrerHandler();
 		// Invoke runs on scaled time, so the loading image stays up longer while timeScale is
 		// below 1.
-		Invoke ("DisbaleAfter2Sec",3.0f);
+		Invoke ("HideLoadingImage",3.0f);
     }
 
 
@@ -141,8 +141,8 @@ public class EventHandlerHUD : MonoBehaviour
             
         }
         // Random.Range(0, 2) returns 0 or 1, picking super attack 4 or 5 with equal odds.
-        int tempAttack = Random.Range(0, 2);
-        if (tempAttack.Equals(1))
+        int randomAttack = Random.Range(0, 2);
+        if (randomAttack.Equals(1))
         {
             SingletonForScripts<References>.Instance.playerAnimator.SetInteger("superattack", 4);
         }
@@ -243,7 +243,7 @@ public class EventHandlerHUD : MonoBehaviour
     {
         playerHealthBar.fillAmount = 1;
     }
-	void DisbaleAfter2Sec()
+	void HideLoadingImage()
 	{
 		MenuManager.loadingCalled = false;
 		LoadingImage.SetActive(false);

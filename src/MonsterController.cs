@@ -10,7 +10,7 @@ public class MonsterController : MonoBehaviour
     protected Rigidbody playerRigidbody;
     protected PlayerAnimation playerAnimation;
     protected PlayerHealth playerHealth;
-    NPCDetector Dectect;
+    NPCDetector detector;
 
     float turnSpeed = 65.0f;
     float Gravity = 200.0f;
@@ -22,7 +22,7 @@ public class MonsterController : MonoBehaviour
 
     void Awake()
     {
-        Dectect = FindObjectOfType<NPCDetector>();
+        detector = FindObjectOfType<NPCDetector>();
         playerObject = gameObject;
         playerTransform = transform;
         playerRigidbody = GetComponent<Rigidbody>();

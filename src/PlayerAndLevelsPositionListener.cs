@@ -10,9 +10,9 @@ public class PlayerAndLevelsPositionListener : MonoBehaviour {
     {
         GetPositions();
         player = GameObject.FindWithTag("Player").transform;
-        Transform temp_player = player_position_per_level[UserPrefs.currentLevel];
-        player.position = temp_player.position;
-        player.rotation = Quaternion.Euler(temp_player.eulerAngles.x, temp_player.eulerAngles.y, temp_player.eulerAngles.z);
+        Transform start_point = player_position_per_level[UserPrefs.currentLevel];
+        player.position = start_point.position;
+        player.rotation = Quaternion.Euler(start_point.eulerAngles.x, start_point.eulerAngles.y, start_point.eulerAngles.z);
     }
 
     void GetPositions()
