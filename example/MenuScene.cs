@@ -155,8 +155,8 @@ public static partial class Scenes
         GameObject menu = Build.Obj("LevelSelectionMenu", null, "LevelSelectionMenu", true);
         LevelSelectionMenuListener listener = menu.AddComponent<LevelSelectionMenuListener>();
         GameObject container = Build.Obj("LevelsContainer", menu, "Untagged", true);
-        listener.levelButtons = new Button[24];
-        for (int i = 0; i < 24; i++)
+        listener.levelButtons = new Button[Constants.LevelTargetPoints.Length];
+        for (int i = 0; i < listener.levelButtons.Length; i++)
         {
             int level = i;
             Button button = Build.Button("btn_Level" + (i + 1), container, listener, l => l.onLevelBtnClick(level));

@@ -100,7 +100,7 @@ public class LevelSelectionMenuListener : MonoBehaviour
             levelButtons[i].transform.GetChild(0).gameObject.SetActive(false);
         }
 
-        for (int i = UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1]; i < 24; i++)
+        for (int i = UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1]; i < Constants.LevelTargetPoints.Length; i++)
         {
             if (i == UserPrefs.unlockLevelsArrays[UserPrefs.currentEpisode - 1])
             {
