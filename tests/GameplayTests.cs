@@ -7,7 +7,7 @@ public class GameplayTests : GameTest
     static TutorialManager Tutorial { get { return Object.FindObjectOfType<TutorialManager>(); } }
 
     [Fact]
-    public void J21_LevelStartSetsUpTheHudTheMonsterAndTheTutorial()
+    public void LevelStartSetsUpTheHudTheMonsterAndTheTutorial()
     {
         StartLevel(0);
         Assert.Equal(GameManager.GameState.GAMEPLAY, State);
@@ -36,7 +36,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J22_TheJoystickMovesTurnsAndEndsTheTutorials()
+    public void TheJoystickMovesTurnsAndEndsTheTutorials()
     {
         StartLevel(0);
         Stick(0, 1);
@@ -59,7 +59,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J23_SimpleAttackKnocksDownAndCountsAHuman()
+    public void SimpleAttackKnocksDownAndCountsAHuman()
     {
         StartLevel(0);
         Host.Touch("Monster1", "TutorialAttack");
@@ -78,7 +78,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J23_GrabEnemyHoldsTheNearestHumanAtTheGrabPosition()
+    public void GrabEnemyHoldsTheNearestHumanAtTheGrabPosition()
     {
         StartLevel(1);
         Host.Move("Human", new Vector3(0, 0, 4));
@@ -91,7 +91,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J24_SquashAttackCoolsDownAndComesBack()
+    public void SquashAttackCoolsDownAndComesBack()
     {
         StartLevel(1);
         Click("btn_SquashAttack", 1);
@@ -105,7 +105,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J25_StompAttackHitsEveryoneInRangeWithItsEffects()
+    public void StompAttackHitsEveryoneInRangeWithItsEffects()
     {
         StartLevel(1);
         Assert.NotNull(Find("ChaseToKill"));
@@ -140,7 +140,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J26_SpellAttackOneAndItsEffects()
+    public void SpellAttackOneAndItsEffects()
     {
         StartLevel(1);
         Click("btn_SpellAttack1", 1);
@@ -154,7 +154,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J27_SpellAttackTwoFinishesTheTutorialAndMonkeyAttackRestores()
+    public void SpellAttackTwoFinishesTheTutorialAndMonkeyAttackRestores()
     {
         StartLevel(1);
         Click("btn_SpellAttack2", 1);
@@ -176,7 +176,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J28_GrabHoldsAHumanAndEatsIt()
+    public void GrabHoldsAHumanAndEatsIt()
     {
         StartLevel(2);
         Host.Move("Human", new Vector3(0.5f, 0, 1));
@@ -196,7 +196,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J29_TwinAttackSendsALionToTheNearestTarget()
+    public void TwinAttackSendsALionToTheNearestTarget()
     {
         StartLevel(1);
         Host.Move("Human2", new Vector3(5, 0, 12));
@@ -213,7 +213,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J30_PauseAndResumeByButtonAndByEscape()
+    public void PauseAndResumeByButtonAndByEscape()
     {
         StartLevel(1);
         Click("btn_Pause", 1);
@@ -233,7 +233,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void J31_ReachingTheTargetCompletesTheLevel()
+    public void ReachingTheTargetCompletesTheLevel()
     {
         StartLevel(0, 1);
         Host.Move("Human", new Vector3(0, 0, 2));

@@ -10,7 +10,7 @@ public class MenuTests : GameTest
     void SaveAndRestart(System.Action change) { change(); UserPrefs.Save(); Restart(); }
 
     [Fact]
-    public void J1_StartShowsTheMainMenuWithItsMusicAndTheSavedSettings()
+    public void StartShowsTheMainMenuWithItsMusicAndTheSavedSettings()
     {
         Assert.NotNull(Tagged("MainMenu"));
         Assert.Equal(GameManager.GameState.MAINMENU, State);
@@ -23,7 +23,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_PlayGoesToThePlayerSelection()
+    public void PlayGoesToThePlayerSelection()
     {
         Click("btn_PlayMM", 10);
         Assert.NotNull(Tagged("MainMenu"));
@@ -36,7 +36,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_SettingsFlipSaveAndMuteAndClose()
+    public void SettingsFlipSaveAndMuteAndClose()
     {
         Click("btn_Settings", 1);
         Assert.NotNull(Tagged("LevelSettings"));
@@ -60,7 +60,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_FacebookAndTwitterOpenTheirPages()
+    public void FacebookAndTwitterOpenTheirPages()
     {
         Click("btn_Facebook", 1);
         Click("btn_Twitter", 1);
@@ -72,7 +72,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_MoreGamesPopupClosesWithEscapeAndTheButtonCanBeHidden()
+    public void MoreGamesPopupClosesWithEscapeAndTheButtonCanBeHidden()
     {
         Click("btn_MoreGames", 1);
         Assert.NotNull(GameObject.Find("MoreGamesPopUp(Clone)"));
@@ -86,7 +86,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_ShareMovesTheButtonsOutAndBack()
+    public void ShareMovesTheButtonsOutAndBack()
     {
         var start = new Vector3(0, 50, 0);
         Find("btn_Facebook").transform.localPosition = start;
@@ -98,7 +98,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_PlayerSelectionShowsCoinsLockAndStats()
+    public void PlayerSelectionShowsCoinsLockAndStats()
     {
         SaveAndRestart(() => UserPrefs.totalCoins = 120);
         ToPlayerSelection();
@@ -113,7 +113,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_PlayGoesOnOnlyWithAnUnlockedMonster()
+    public void PlayGoesOnOnlyWithAnUnlockedMonster()
     {
         ToPlayerSelection();
         Click("btn_Play");
@@ -134,7 +134,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_BackReturnsToTheMainMenu()
+    public void BackReturnsToTheMainMenu()
     {
         ToPlayerSelection();
         Click("btn_Back");
@@ -151,7 +151,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_StoreOpensFromEachMenuAndEscapeReturns()
+    public void StoreOpensFromEachMenuAndEscapeReturns()
     {
         ToPlayerSelection();
         Click("btn_Store", 1);
@@ -179,7 +179,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J11_AVideoForCoinsFindsNoAdAndShowsTheNoMoreAdsPanel()
+    public void AVideoForCoinsFindsNoAdAndShowsTheNoMoreAdsPanel()
     {
         ToPlayerSelection();
         Click("btn_WatchVideo", 1);
@@ -190,7 +190,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J12_LevelSelectionLocksAllButTheOpenLevelsAndTheNextOne()
+    public void LevelSelectionLocksAllButTheOpenLevelsAndTheNextOne()
     {
         SaveAndRestart(() => { UserPrefs.unlockLevelsArrays[0] = 7; UserPrefs.totalCoins = 30; });
         ToLevelSelection();
@@ -207,7 +207,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J13_AnOpenLevelLoadsTheGameplay()
+    public void AnOpenLevelLoadsTheGameplay()
     {
         ToLevelSelection();
         Click("btn_Level1", 51);
@@ -221,7 +221,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J14_TheNextLockedLevelCostsFiftyCoins()
+    public void TheNextLockedLevelCostsFiftyCoins()
     {
         SaveAndRestart(() => UserPrefs.totalCoins = 60);
         ToLevelSelection();
@@ -257,7 +257,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J15_LevelSelectionBackReturnsToPlayerSelection()
+    public void LevelSelectionBackReturnsToPlayerSelection()
     {
         ToLevelSelection();
         Click("btn_Back");
@@ -267,7 +267,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J16_EscapeInTheMenus()
+    public void EscapeInTheMenus()
     {
         ToLevelSelection();
         Click("btn_Level2", 1);
@@ -286,7 +286,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J17_PurchaseResultsAndPopups()
+    public void PurchaseResultsAndPopups()
     {
         ToPlayerSelection();
         MenuManager menus = SingeltonBase<MenuManager>.Instance;
@@ -316,7 +316,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J18_SettingsAndProgressLastFromOneStartToTheNext()
+    public void SettingsAndProgressLastFromOneStartToTheNext()
     {
         UserPrefs.isSound = false;
         UserPrefs.totalCoins = 75;
@@ -336,7 +336,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J19_SoundsPlayByStateIndexAndKind()
+    public void SoundsPlayByStateIndexAndKind()
     {
         GameManager game = SingeltonBase<GameManager>.Instance;
         Host.Sounds.Clear();
@@ -361,7 +361,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J19_SoundManagerNewPlaysMusicEffectsAndAmbience()
+    public void SoundManagerNewPlaysMusicEffectsAndAmbience()
     {
         SoundManagerNew manager = SingletonForScripts<SoundManagerNew>.Instance;
         Assert.Contains("bgm_MainMenu", Host.Sounds);
@@ -381,7 +381,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J20_StartUpServicesPrintWhatTheyWouldDo()
+    public void StartUpServicesPrintWhatTheyWouldDo()
     {
         Assert.Contains(Host.Log, l => l.StartsWith("Tapstream"));
         ToLevelSelection();

@@ -13,7 +13,7 @@ public class WorldTests : GameTest
     static void Event(string obj, string method) { Assert.True(Host.SendEvent(obj, method), method); }
 
     [Fact]
-    public void J32_TheVillainHitsEveryThreeSecondsUntilTheLevelFails()
+    public void TheVillainHitsEveryThreeSecondsUntilTheLevelFails()
     {
         StartLevel(3);
         Host.Move("SuperVillian", new Vector3(0, 0, 3));
@@ -62,7 +62,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J33_TheVillainFightsWithItsBarShownAndDiesAtZero()
+    public void TheVillainFightsWithItsBarShownAndDiesAtZero()
     {
         StartLevel(3);
         Host.Move("SuperVillian", new Vector3(0, 0, 1.5f));
@@ -111,7 +111,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J34_TheRobotDiesOfAttacksAndABulletKillsAHuman()
+    public void TheRobotDiesOfAttacksAndABulletKillsAHuman()
     {
         StartLevel(3);
         Host.Move("Robot", new Vector3(0, 0, 1.5f));
@@ -142,7 +142,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J35_TheTankChasesAndFiresRocketsThatHitThePlayer()
+    public void TheTankChasesAndFiresRocketsThatHitThePlayer()
     {
         StartLevel(3);
         Transform turret = Find("Turret").transform, wheel = Find("TankWheel1").transform;
@@ -178,7 +178,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J36_CarsDriveHonkCatchFireAndBreakUp()
+    public void CarsDriveHonkCatchFireAndBreakUp()
     {
         StartLevel(3);
         Transform car = Find("Car").transform;
@@ -223,7 +223,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J37_PropsAndBuildingsBreak()
+    public void PropsAndBuildingsBreak()
     {
         StartLevel(3);
         Host.Touch(Me, "Fence");
@@ -268,7 +268,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J38_RagdollsGoLimpOnce()
+    public void RagdollsGoLimpOnce()
     {
         StartLevel(3);
         Variables.points = 2;
@@ -289,7 +289,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J39_NpcsWakeInsideTheRangeAndSleepOutside()
+    public void NpcsWakeInsideTheRangeAndSleepOutside()
     {
         StartLevel(3);
         GameObject npc = Find("RangeNPC");
@@ -307,7 +307,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J40_TheHintArrowFacesTheNearestHudObject()
+    public void TheHintArrowFacesTheNearestHudObject()
     {
         StartLevel(3);
         Host.Move("Hud", new Vector3(0, 0, 2000));
@@ -330,7 +330,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J41_StateBehavioursSetTheirParametersAndBusyFlags()
+    public void StateBehavioursSetTheirParametersAndBusyFlags()
     {
         StartLevel(3);
         Host.State(Me, "Attack", "enter");
@@ -380,7 +380,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J42_HelpersDoTheirSmallJobs()
+    public void HelpersDoTheirSmallJobs()
     {
         UserPrefs.unlockLevelsArrays[0] = 24;
         UserPrefs.Save();
@@ -422,7 +422,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J43_MonsterControllerMovesForwardAndTurns()
+    public void MonsterControllerMovesForwardAndTurns()
     {
         StartLevel(3);
         Transform toy = Find("ToyMonster").transform;
@@ -440,7 +440,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void J44_HealthAndAnimationBookkeepingThroughTheirCallers()
+    public void HealthAndAnimationBookkeepingThroughTheirCallers()
     {
         StartLevel(3);
         Monster.SetBool("isRun", true);
@@ -454,7 +454,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void Mend1_AfterACarHitTheMonsterMovesAgainAfterPointThreeSeconds()
+    public void AfterACarHitTheMonsterMovesAgainAfterPointThreeSeconds()
     {
         StartLevel(3);
         Event(Me, "CarHit");
@@ -466,7 +466,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void Mend2_TheStickPushedEitherWayFreesTheMonsterFromAGrabHit()
+    public void TheStickPushedEitherWayFreesTheMonsterFromAGrabHit()
     {
         StartLevel(3);
         foreach (float y in new[] { 1f, -1f })
@@ -480,7 +480,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void Mend4_AHitBeforeTheVillainsFirstAttackLowersTheBar()
+    public void AHitBeforeTheVillainsFirstAttackLowersTheBar()
     {
         StartLevel(3);
         Event("SuperVillian", "PlayerGotHitAnimAndDecreaseHealth");
@@ -490,7 +490,7 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void Mend7_TheSkinTakesTheSelectedMonstersMaterials()
+    public void TheSkinTakesTheSelectedMonstersMaterials()
     {
         UserPrefs.playerUnlockArray[2] = true;
         UserPrefs.playerID = 2;
